@@ -114,6 +114,7 @@ namespace TELSADEX
 		/// </summary>
 		private void ALADINInstallerClass_Uninstall(object sender, InstallEventArgs e)
 		{
+			this.DeleteResources(this.Context.Parameters["target"]);
 		}
 
 		/// <summary>

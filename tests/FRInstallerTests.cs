@@ -42,5 +42,13 @@ namespace TELSADEX.Tests
 			Assert.Equal("fr", File.ReadAllText(Path.Combine(target, "lang.txt")));
 		}
 
+		[Fact]
+		public void UninstallRemovesControlAndKeepsTheRest()
+		{
+			string target = this.Install();
+			this.Run("/u", "/target=" + target);
+			Assert.False(Directory.Exists(Path.Combine(target, "Control")));
+			Assert.True(File.Exists(Path.Combine(target, "lang.txt")));
+		}
 	}
 }
