@@ -26,6 +26,9 @@ namespace TELSADEX.Tests
 			return target;
 		}
 
+		/// <summary>
+		/// Runs the example host with these arguments and the installer's assembly.
+		/// </summary>
 		private void Run(params string[] args)
 		{
 			string[] all = new string[args.Length + 1];
