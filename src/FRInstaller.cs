@@ -94,7 +94,7 @@ namespace TELSADEX
 				{
 					// The exception is not passed on, so the setup still completes and no rollback
 					// starts when extraction fails.
-					MessageBox.Show("File-Copy-Error:"+Environment.NewLine+ea.Message.ToString(),"File-Copy-Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
+					MessageBox.Show("File-Copy-Error:"+Environment.NewLine+ea.Message,"File-Copy-Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				}
 			}
 			catch
