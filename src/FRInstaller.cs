@@ -27,7 +27,7 @@ namespace TELSADEX
 			base.Dispose( disposing );
 		}
 
-		#region MyRegion
+		#region Component Designer generated code
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
