@@ -120,7 +120,7 @@ namespace TELSADEX
 		/// <summary>
 		/// DeleteResources
 		/// Löscht die Resourcen, die für die Installation angelegt wurden.
-		/// Folder (String): Der im Skript transferierte Installationsode
+		/// Folder (String): Der im Skript transferierte Installationsordner
 		/// </summary>
 		private void DeleteResources(string folder)
 		{
